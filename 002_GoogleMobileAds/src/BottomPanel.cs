@@ -145,7 +145,7 @@ public class BottomPanel : MonoBehaviour
                     return;
                 }
                 audio_.PlayOneShot(singleChicken);
-                gameHandler.waypointManager[isAvailable].GetComponent<AgentSpawner>().CreateHens();
+                gameHandler.waypointManager[isAvailable].GetComponent<DroneSpawner>().CreateHens();
                 gameHandler.ReFillManager();
                 // Hen counts are strings, so they are added through PriceHandler.
                 gameHandler.numberOfHens[isAvailable] = PriceHandler.AddNumbers(gameHandler.numberOfHens[isAvailable], "1");

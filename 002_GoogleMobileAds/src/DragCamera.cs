@@ -42,7 +42,7 @@ public class DragCamera : MonoBehaviour
     void Update()
     {
 
-        if (GameHandler.gameState == GameState.normal)
+        if (GameHandler.gameState == GameHandler.gameStates.normelState)
         {
             foreach (Touch touch in Input.touches)
             {
@@ -88,7 +88,7 @@ public class DragCamera : MonoBehaviour
                         if (!BottonPanelRect.Contains(touch.position))
                         {
 
-                            if (GameHandler.gameState == GameState.normal)
+                            if (GameHandler.gameState == GameHandler.gameStates.normelState)
                             {
 
                                 Debug.Log("Tap Scuess");

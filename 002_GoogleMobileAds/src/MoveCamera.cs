@@ -31,7 +31,7 @@ public class MoveCamera : MonoBehaviour
 
     void Update()
     {
-        if (GameHandler.gameState == GameState.normal)
+        if (GameHandler.gameState == GameHandler.gameStates.normelState)
         {
             if (Input.GetMouseButtonDown(0))
             {

@@ -27,7 +27,7 @@ public class PopUpHandler : MonoBehaviour
         }
     }
 
-    public void AddNewNotification(string title, GameObject refferenceObj, int type_ , float duration , bool isRepeat)
+    public void AddNewNotification(string title, GameObject refferenceObj = null, int type_ = 4, float duration = -1, bool isRepeat = false)
     {
         // Without isRepeat, only one notification of each type is kept at a time.
         if(!notificationsList.Exists(x => x.type == type_) || isRepeat == true)
