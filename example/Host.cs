@@ -42,6 +42,18 @@ public class Host
 
     public void Run(string line)
     {
+        try
+        {
+            Command(line);
+        }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+        {
+            Console.WriteLine("bad command: " + line);
+        }
+    }
+
+    void Command(string line)
+    {
         string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0 || w[0].StartsWith("#"))
         {
@@ -80,9 +92,10 @@ public class Host
                 Frame();
                 break;
             case "axis":
-                Input.axes[w[1]] = F(2);
-                Wait(F(3));
-                Input.axes.Remove(w[1]);
+                string axis = string.Join(" ", w.Skip(1).SkipLast(2));
+                Input.axes[axis] = F(w.Length - 2);
+                Wait(F(w.Length - 1));
+                Input.axes.Remove(axis);
                 break;
             case "focus":
                 Engine.SendToAll("OnApplicationFocus", w[1] == "on");
@@ -112,14 +125,17 @@ public class Host
         }
     }
 
-    // The object at a path from its scene root, preferring active ones where names repeat.
+    // The object at a path from its scene root. Where names repeat, active ones come first and
+    // NAME#N takes the Nth.
     public static GameObject Find(string path)
     {
         IEnumerable<Transform> level = Engine.Objects().Where(g => g.transform.parent is null).Select(g => g.transform);
         Transform found = null;
         foreach (string part in path.Split('/'))
         {
-            found = level.Where(t => t.name == part).OrderBy(t => t.gameObject.activeInHierarchy ? 0 : 1).FirstOrDefault();
+            string[] name = part.Split('#');
+            found = level.Where(t => t.name == name[0]).OrderBy(t => t.gameObject.activeInHierarchy ? 0 : 1)
+                .Skip(name.Length > 1 ? int.Parse(name[1]) - 1 : 0).FirstOrDefault();
             if (found == null)
             {
                 return null;
@@ -219,12 +235,15 @@ public class Host
         Frame();
     }
 
-    // The screen: each active text with its object path, then the cameras that draw.
+    // The screen: each active text and picture with its object path, then the cameras that draw.
     void Show()
     {
-        foreach (Text text in Engine.Components<Text>().Where(t => t.enabled && t.gameObject.activeInHierarchy))
+        foreach (Behaviour shown in Engine.Components<Behaviour>().Where(b => b.enabled && b.gameObject.activeInHierarchy))
         {
-            Console.WriteLine(PathOf(text.transform) + ": " + text.text);
+            if (shown is Text || shown is Image { sprite: not null })
+            {
+                Console.WriteLine(PathOf(shown.transform) + ": " + (shown is Text text ? text.text : "[" + ((Image)shown).sprite.name + "]"));
+            }
         }
         foreach (Camera cam in Engine.Components<Camera>().Where(c => c.enabled && c.gameObject.activeInHierarchy).OrderBy(c => c == Camera.main ? 0 : 1))
         {

@@ -624,6 +624,7 @@ public static class Scenes
             e.farmValueButton = Press(popup, "Upgrade", e, "UpgradeEgg");
             e.discoveredEggText = Label(e.farmValueButton.gameObject, "Price");
             e.undiscoveredEggText = Label(Ui("Undiscovered Panel", popup), "Price");
+            e.undiscoveredEggText.transform.parent.gameObject.SetActive(false);
             e.unDiscoveredEgg = Picture(popup, "Unknown Egg", "unknown egg").gameObject;
             e.farmValue = Ui("Farm Value Panel", popup);
             GameObject thumbs = Ui("Thumbs", popup);

@@ -20,6 +20,10 @@ public class Boosters : MonoBehaviour
         }
         //For the ads
         GameObject admob_ = GameObject.FindGameObjectWithTag("admob");
+        if (admob_ != null)
+        {
+            adshandler_ = admob_.GetComponent<adshandler>();
+        }
 
         InitValues();
         // Affordability is checked against BoostManager's cost each time the button is enabled.

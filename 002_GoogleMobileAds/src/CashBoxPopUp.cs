@@ -10,6 +10,7 @@ public class CashBoxPopUp : MonoBehaviour
     public string[] statment_;
     private GameHandler gameHandler;
     public AudioClip cashCollect;
+    private string giftCash;
 
     /// <summary>
     /// statment_ needs an entry for every giftBoxNum value.
@@ -24,7 +25,8 @@ public class CashBoxPopUp : MonoBehaviour
         }
 
         gameHandler.PopUpManager(gameObject, true);
-        cash.text = PriceHandler.PriceConverter(gameHandler.GiftBoxCash());
+        giftCash = gameHandler.GiftBoxCash();
+        cash.text = PriceHandler.PriceConverter(giftCash);
         giftType.text = statment_[gameHandler.giftBoxNum];
     }
 
@@ -32,8 +34,8 @@ public class CashBoxPopUp : MonoBehaviour
     {
         Debug.Log("Cash Collected");
         gameHandler.audio_.PlayOneShot(gameHandler.cashBoxReward);
-        // The credited amount comes from a fresh GiftBoxCash call, not from the displayed text.
-        gameHandler.currCash = PriceHandler.AddNumbers(gameHandler.currCash, gameHandler.GiftBoxCash());
+        // The credited amount is the gift that the popup shows.
+        gameHandler.currCash = PriceHandler.AddNumbers(gameHandler.currCash, giftCash);
         gameObject.SetActive(false);
         gameHandler.PopUpManager(gameObject, false);
     }

@@ -379,7 +379,7 @@ public class GameHandler : MonoBehaviour {
         // The boost multipliers default to 1, so an unset key leaves earnings as they are.
         earningPerSec = PriceHandler.priceMultiplier(earningPerSec, PlayerPrefs.GetInt("BoostCashBonus", 1));
         earningPerSec = PriceHandler.priceMultiplier(earningPerSec, PlayerPrefs.GetFloat("DoubleEggValue_", 1));
-        earningPerSec = PriceHandler.priceMultiplier(earningPerSec, PlayerPrefs.GetFloat("TriplEggValue_", 1));
+        earningPerSec = PriceHandler.priceMultiplier(earningPerSec, PlayerPrefs.GetFloat("TripleEggValue_", 1));
     }
     public void EggValueBonus()
     {
@@ -812,7 +812,7 @@ public class GameHandler : MonoBehaviour {
         PlayerPrefs.SetInt("TransportDepotLevel", 0);
         PlayerPrefs.SetInt("ResearchUpgraded", 0);
         PlayerPrefs.SetInt("ResearchLabLevel", 0);
-        PlayerPrefs.SetFloat("LayingRate", 0);
+        PlayerPrefs.SetFloat("EggLayingRate", 0);
         PlayerPrefs.SetFloat("EggValue", 0);
         PlayerPrefs.SetFloat("HatcheryRefill", 0);
         PlayerPrefs.SetFloat("EggValueBonus", 0);
@@ -823,7 +823,7 @@ public class GameHandler : MonoBehaviour {
         PlayerPrefs.SetFloat("VehicleSpeed", 0);
         PlayerPrefs.SetFloat("HatcheryCapacity", 0);
         PlayerPrefs.SetFloat("DoubleEggValue_", 1);
-        PlayerPrefs.SetFloat("TriplEggValue_", 1);
+        PlayerPrefs.SetFloat("TripleEggValue_", 1);
         PlayerPrefs.SetFloat("DoubleEggValue", 0);
         PlayerPrefs.SetFloat("TripleEggValue", 0);
         PlayerPrefs.SetInt("LabLevel", 0);

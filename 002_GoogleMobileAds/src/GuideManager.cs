@@ -72,9 +72,7 @@ public class GuideManager : MonoBehaviour
             if (int.Parse(gameHandler.totalHens) > 250)
             {
                 popUpHandler.AddNewNotification("Keep Making Chickens", guides[5], 5, -1, true);
-                // The stage stays at 4, so this notification is posted on every tick above 250
-                // hens.
-                PlayerPrefs.SetInt("GuideNumber", 4);
+                PlayerPrefs.SetInt("GuideNumber", 5);
             }
         }
         

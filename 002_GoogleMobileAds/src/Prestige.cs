@@ -46,13 +46,12 @@ public class Prestige : MonoBehaviour
     }
 
     /// <summary>
-    /// Order matters: pending eggs are copied into SoulEggs before CurrentPrestige is zeroed.
-    /// SoulEggs is overwritten, not added to. Progress is then reset and the gameplay scene
-    /// reloaded.
+    /// Order matters: pending eggs are added to SoulEggs before CurrentPrestige is zeroed.
+    /// Progress is then reset and the gameplay scene reloaded.
     /// </summary>
     public void PrestigeButton()
     {
-        PlayerPrefs.SetFloat("SoulEggs", float.Parse(PlayerPrefs.GetString("CurrentPrestige", "0")));
+        PlayerPrefs.SetFloat("SoulEggs", PlayerPrefs.GetFloat("SoulEggs", 0) + float.Parse(PlayerPrefs.GetString("CurrentPrestige", "0")));
         PlayerPrefs.SetString("CurrentPrestige", "0");
         PlayerPrefs.SetFloat("LastPrestigeLevel", 0);
         gameHandler.RestValues();
