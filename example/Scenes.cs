@@ -238,6 +238,7 @@ public static class Scenes
             n.animator_ = notification.GetComponent<Animator>();
             n.image_ = icon;
         });
+        notification.GetComponent<Animator>().applyRootMotion = true;
         Add<Button>(notification).onClick.AddPersistentListener(popUps, "NotificationButtonPressed", notification);
         notification.SetActive(false);
 

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -40,6 +42,26 @@ public abstract class GameTest : IDisposable
     }
 
     protected static T Find<T>(string path) => Host.Find(path).GetComponent<T>();
+    protected static GameHandler Game => Find<GameHandler>("Game Handler");
+    protected static int Count(string text, string part) => text.Split(part).Length - 1;
+
+    // The path of the notification that shows this art.
+    protected static string Notification(string art)
+    {
+        var icons = Host.Find("Canvas/Notifications").GetComponentsInChildren<Image>().Where(i => i.name == "Icon").ToList();
+        int n = icons.FindIndex(i => i.sprite.name == art) + 1;
+        Assert.True(n > 0, "no notification shows " + art);
+        return "Canvas/Notifications/Notification(Clone)#" + n;
+    }
+
+    // A restart: the game quits, and a new start reads the save.
+    protected void Restart(params string[] commands)
+    {
+        host.Quit();
+        host = new Host();
+        Run("wait 1.5");
+        Run(commands);
+    }
 
     public void Dispose()
     {
