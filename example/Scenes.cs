@@ -173,6 +173,7 @@ public static class Scenes
         GameObject canvas = Ui("Canvas", null);
         canvas.tag = "Canvas";
         PopUpHandler popUps = Add<PopUpHandler>(canvas);
+        Press(canvas, "Reset Camera", cameraObject.GetComponent<CameraZoom>(), "ResetCamera");
 
         GameObject houses = Make("Houses");
         HouseParent houseParent = Add<HouseParent>(houses);
