@@ -185,7 +185,7 @@ public class Host
     void Tap(string path)
     {
         GameObject go = Find(path);
-        if (go == null || !go.activeInHierarchy)
+        if (go == null || !go.activeInHierarchy || Camera.main == null)
         {
             Console.WriteLine("cannot tap " + path);
             return;
