@@ -12,11 +12,15 @@ public class PriceHandlerTests
 
         Assert.Equal("150", PriceHandler.priceMultiplier("100", 1.5f));
         Assert.Equal("1", PriceHandler.priceMultiplier("1", 0.2f));
-        Assert.Equal("2000000", PriceHandler.priceMultiplier("1234567", 2));
+        Assert.Equal("2460000", PriceHandler.priceMultiplier("1234567", 2));
+        Assert.Equal("1800000", PriceHandler.priceMultiplier("1800000", 1));
+        Assert.Equal("12340000", PriceHandler.priceMultiplier("12345678", 1));
         Assert.Equal("500000", PriceHandler.priceMultiplier("1000000", 0.5f));
+        Assert.Equal("20000", PriceHandler.priceMultiplier("2000001", 0.01f));
 
         Assert.Equal("600", PriceHandler.StrMultiplier("2", "300"));
         Assert.Equal("6000000", PriceHandler.StrMultiplier("2", "3000000"));
+        Assert.Equal("1099000000", PriceHandler.StrMultiplier("100", "10999999"));
 
         Assert.Equal("33", PriceHandler.priceDivider("100", "3"));
         Assert.Equal("40000000", PriceHandler.priceDivider("120000000", "3"));

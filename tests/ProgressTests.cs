@@ -116,6 +116,10 @@ public class ProgressTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("HouseSlot1"));
         Assert.Null(Host.Find("Houses/1/Shed(Clone)"));
         Assert.Equal("1", Game.currCash);
+        string egg = Run("hold Canvas/Bottom Panel/Hen Button 1", "click Canvas/Top Bar/Egg Button", "click Canvas/Egg/Next", "show");
+        Assert.Contains("Canvas/Egg/Title Panel/Title: Brown Egg", egg);
+        Assert.Contains("Canvas/Egg/Farm Value: 13751", egg);
+        Run("click Canvas/Egg/Close");
 
         Run("wait 12", "click Canvas/Bottom Panel/Buttons/Prestige");
         Assert.Contains("Canvas/Prestige/Bonus: +100%", Run("show"));
@@ -181,7 +185,9 @@ public class ProgressTests : GameTest
         Run("focus off");
         PlayerPrefs.SetString("LeavingTime ", System.DateTime.Now.AddMinutes(-500).ToString("O"));
         Run("focus on");
-        Assert.Contains("Canvas/Welcome Back/Cash: 60", Run("show"));
+        welcome = Run("show");
+        Assert.Contains("Canvas/Welcome Back/Cash: 60", welcome);
+        Assert.Contains("Canvas/Welcome Back/Chickens: 30", welcome);
         Run("click Canvas/Welcome Back/Close");
         Assert.Equal("20", Game.totalHens);
     }

@@ -79,6 +79,7 @@ public class StartTests : GameTest
 
         Run("wait 10");
         Assert.Equal(0, GameHandler.numberOfActiveHens);
+        Assert.Equal(0, Game.runningChickenBonus_);
         Assert.Null(Host.Find("Hen(Clone)"));
     }
 
@@ -112,8 +113,9 @@ public class StartTests : GameTest
         Assert.Equal(3, PlayerPrefs.GetInt("GuideNumber"));
         Run("click " + Notification("chicken"));
         Assert.Null(Host.Find("Canvas/Guides/Guide 3"));
-        Run("wait 0.5", "click Canvas/Chicken Guide/OK");
+        Run("wait 0.5", "click Canvas/Chicken Guide/OK", "wait 8");
         Assert.False(Host.Find("Canvas/Chicken Guide").activeSelf);
+        Assert.Equal(0, Count(Run("show"), "[chicken]"));
     }
 
     // GuideManager's last stage posts its notification once and moves on.
@@ -134,9 +136,12 @@ public class StartTests : GameTest
         PlayerPrefs.SetInt("HouseSlot1", 4);
         PlayerPrefs.SetString("HensInHouse0", "48");
         PlayerPrefs.SetString("HensInHouse1", "201");
-        PlayerPrefs.SetInt("GuideNumber", 5);
-        Play("click Canvas/Bottom Panel/Hen Button", "wait 0.5");
-        Assert.Contains("Canvas/Lab Alert/Text", Run("show"));
+        PlayerPrefs.SetInt("GuideNumber", 3);
+        Play("wait 1", "click Canvas/Bottom Panel/Hen Button", "wait 0.5");
+        string screen = Run("show");
+        Assert.Contains("Canvas/Lab Alert/Text", screen);
+        Assert.Equal(2, Count(screen, "[lab]"));
+        Run("click " + Notification("lab"), "wait 0.5", "click Canvas/Lab Guide/OK", "wait 0.5");
         Run("click " + Notification("lab"), "wait 0.5");
         Assert.True(Host.Find("Canvas/Lab Guide").activeSelf);
         Assert.Null(Host.Find("Canvas/Lab Alert"));

@@ -440,6 +440,7 @@ public class GameHandler : MonoBehaviour {
         }
         else
         {
+            runningChickenBonus_ = 0;
             if (RunningChickenBonusPopup.activeSelf)
             {
                 RunningChickenBonusPopup.GetComponent<Animator>().SetBool("Stop", true);
@@ -490,15 +491,17 @@ public class GameHandler : MonoBehaviour {
         AddHens();
     }
     /// <summary>
-    /// Gives each house the smaller of its free room and awaytimeChickens. Amounts add to the
-    /// holders, which are not cleared here, so repeated calls accumulate.
+    /// Gives each house the smaller of its free room and awaytimeChickens. The holders and the
+    /// total are cleared first, so each reward holds just its own chickens.
     /// </summary>
     public void TotalAwayTimeChickens()
     {
         var val1 = "0";
         var val2 = awaytimeChickens;
+        totalAwayTimeChickens = "0";
         for (int i = 0; i < lotBox.Length; i++)
         {
+            awayTimeChickenHolder[i] = "0";
             if (house[i] != null)
             {
                 if (PriceHandler.IsPriceGreater(ReturnCapacity(i, "house"), numberOfHens[i]))
@@ -531,13 +534,12 @@ public class GameHandler : MonoBehaviour {
         // For example "Egg Level" 2 gives a factor of 250 * 3 = 750.
         var labBonus = (250 * (1 + (PlayerPrefs.GetInt("Egg Level", 0)))).ToString();
 
-        var soulbonus = (PlayerPrefs.GetFloat("SoulEggs", 0) * ((0.1f + PlayerPrefs.GetFloat("SoulFood", 0) / 100 * 0.01)))
-            .ToString();
+        var soulbonus = (PlayerPrefs.GetFloat("SoulEggs", 0) * ((0.1f + PlayerPrefs.GetFloat("SoulFood", 0) / 100 * 0.01)));
 
         totalValue = PriceHandler.StrMultiplier(totalHens, eggvalue[PlayerPrefs.GetInt("Egg Level", 0)]);
         totalValue = PriceHandler.StrMultiplier(totalValue, EggLayingRate());
         totalValue = PriceHandler.StrMultiplier(totalValue, labBonus);
-        totalValue = PriceHandler.StrMultiplier(totalValue, PriceHandler.AddNumbers("1", soulbonus));  
+        totalValue = PriceHandler.priceMultiplier(totalValue, (float)(1 + soulbonus));
         float bonusMultiplier = (PlayerPrefs.GetFloat("EmptyHab",1) * PlayerPrefs.GetFloat("AccountingTricksbonus",1));
         // The bonus product is added to the total, not multiplied into it.
         totalValue = PriceHandler.AddNumbers(totalValue,(bonusMultiplier).ToString());
@@ -700,7 +702,7 @@ public class GameHandler : MonoBehaviour {
         if(int.Parse(totalHens) == 250 && check)
         {
            labAlert.SetActive(true);
-            popUpHandler.AddNewNotification("LabAlert", labAlert, 5, -1, false);
+            popUpHandler.AddNewNotification("LabAlert", labAlert, 5, -1, true);
             check = false;
         }
        

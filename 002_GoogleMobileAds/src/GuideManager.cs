@@ -45,7 +45,7 @@ public class GuideManager : MonoBehaviour
         else if (PlayerPrefs.GetInt("GuideNumber", 0) == 1)
         {
             guides[2].SetActive(true);
-            // Because polling repeats, Disable is queued again on each tick during the 8 s.
+            // Polling repeats, so Disable is queued on each tick; the first one cancels the rest.
             Invoke("Disable", 8);
         }
         else if (PlayerPrefs.GetInt("GuideNumber", 0) == 2)
@@ -79,6 +79,7 @@ public class GuideManager : MonoBehaviour
     }
     void Disable()
     {
+        CancelInvoke("Disable");
         guides[2].SetActive(false);
         PlayerPrefs.SetInt("GuideNumber",2);
     }

@@ -52,8 +52,8 @@ public class PriceHandler : MonoBehaviour
 
     /// <summary>
     /// Short values are multiplied directly and truncated. Long values are cut to the leading
-    /// digits, multiplied, and padded back with zeros; for example, "1234567" * 2 gives 2.46, so
-    /// "2000000".
+    /// group and two more digits, multiplied, and padded back with zeros; for example, "1234567" * 2
+    /// gives 2.46, so "2460000".
     /// </summary>
     public static string priceMultiplier(string value , float mul)
     {
@@ -68,20 +68,21 @@ public class PriceHandler : MonoBehaviour
         i = (value.Length - 1) / 3;
         if (i > 1)
         {
-            result_ = value.Substring(0, 1 + (value.Length - 1) % 3) + "." + value[1] + value[2];
+            result_ = value.Substring(0, 1 + (value.Length - 1) % 3) + "." + value.Substring(1 + (value.Length - 1) % 3, 2);
             result_ = (float.Parse(result_) * mul).ToString();
             string[] nums_ = result_.Split('.');
             if(float.Parse(result_) > 1)
             {
-                result_ = nums_[0];
+                // The product keeps its two decimals: 2.46 gives "246" and two fewer zeros.
+                result_ = ((long)((decimal)float.Parse(result_) * 100)).ToString();
                 result_ = result_.PadRight(nums_[0].Length + ((i * 3) - j), '0');
             }
             else if(float.Parse(result_) > 0)
             {
                 // A product between 0 and 1 is scaled up by ten until it reaches 1, and j removes
                 // that many zeros. For example, "1000000" * 0.5 gives 5 and j = 1, so "500000".
-                float d_ = float.Parse(result_);                
-                while (d_ < 1f)
+                decimal d_ = (decimal)float.Parse(result_);
+                while (d_ < 1)
                 {
                     d_ = d_ * 10;
                     j++;
@@ -115,8 +116,8 @@ public class PriceHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Turns mul into a float (leading digits only when long) and pads the product with zeros for
-    /// mul's dropped groups. For example, "2" * "3000000" gives "6" plus six zeros.
+    /// Turns mul into a float (the leading group and two more digits when long) and pads the
+    /// product with zeros for mul's dropped groups. For example, "2" * "3000000" gives "6" plus six zeros.
     /// </summary>
     public static string StrMultiplier(string value , string mul)
     {        
@@ -126,7 +127,7 @@ public class PriceHandler : MonoBehaviour
         i = (mul.Length - 1) / 3;
         if (i > 1)
         {
-            result_ = mul.Substring(0, 1 + (mul.Length - 1) % 3) + "." + mul[1] + mul[2];            
+            result_ = mul.Substring(0, 1 + (mul.Length - 1) % 3) + "." + mul.Substring(1 + (mul.Length - 1) % 3, 2);
             result_ = PriceHandler.priceMultiplier(value, float.Parse(result_));
             string[] nums_ = result_.Split('.');
 
