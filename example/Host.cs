@@ -8,6 +8,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
 
 public class Host
 {
@@ -148,9 +149,11 @@ public class Host
     static string PathOf(Transform t) => t.parent is null ? t.name : PathOf(t.parent) + "/" + t.name;
 
     // A press reaches a UI object only while it is active and its image takes raycasts; a click
-    // reaches a button only while it is also enabled and interactable.
+    // reaches a button only while it is also enabled and interactable. As in the engine, Start runs
+    // for new behaviours before the input is handled.
     void Button(string path, float seconds)
     {
+        Engine.Broadcast("Start");
         GameObject go = Find(path);
         Image image = go?.GetComponent<Image>();
         Button button = go?.GetComponent<Button>();
@@ -235,20 +238,42 @@ public class Host
         Frame();
     }
 
-    // The screen: each active text and picture with its object path, then the cameras that draw.
+    // The screen: each active object with its path and what it shows (its text; its picture as
+    // [art], a bar's fill and a colour that is not white; "button"), then the cameras that draw.
     void Show()
     {
-        foreach (Behaviour shown in Engine.Components<Behaviour>().Where(b => b.enabled && b.gameObject.activeInHierarchy))
+        foreach (GameObject go in Engine.Objects().Where(g => g.activeInHierarchy))
         {
-            if (shown is Text || shown is Image { sprite: not null })
+            string[] shown = go.components.OfType<Behaviour>().Where(b => b.enabled).Select(Shown).Where(s => s != null).ToArray();
+            if (shown.Length > 0)
             {
-                Console.WriteLine(PathOf(shown.transform) + ": " + (shown is Text text ? text.text : "[" + ((Image)shown).sprite.name + "]"));
+                Console.WriteLine(PathOf(go.transform) + ": " + string.Join(" ", shown));
             }
         }
         foreach (Camera cam in Engine.Components<Camera>().Where(c => c.enabled && c.gameObject.activeInHierarchy).OrderBy(c => c == Camera.main ? 0 : 1))
         {
             Console.WriteLine("camera " + PathOf(cam.transform) + (cam == Camera.main ? " (main)" : "") + ": position " + cam.transform.position
-                + (cam.orthographic ? " size " + cam.orthographicSize.ToString("0.##") : " field of view " + cam.fieldOfView.ToString("0.##")));
+                + (cam.orthographic ? " size " + cam.orthographicSize.ToString("0.##") : " field of view " + cam.fieldOfView.ToString("0.##"))
+                + (cam.GetComponent<Blur>()?.enabled == true ? " blurred" : ""));
+        }
+    }
+
+    static string Shown(Behaviour b)
+    {
+        switch (b)
+        {
+            case Text text:
+                return text.text;
+            case Button _:
+                return "button";
+            case Image image:
+                Color c = image.color;
+                string shown = (image.sprite == null ? "" : " [" + image.sprite.name + "]")
+                    + (image.type == Image.Type.Filled ? " fill " + image.fillAmount.ToString("0.##") : "")
+                    + (c.Equals(Color.white) ? "" : $" colour ({c.r:0.##}, {c.g:0.##}, {c.b:0.##}, {c.a:0.##})");
+                return shown == "" ? null : shown.Substring(1);
+            default:
+                return null;
         }
     }
 }

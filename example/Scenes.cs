@@ -1,7 +1,7 @@
 // The host's part: the splash and gameplay scenes, built in code as a scene file would lay them out
 // (objects, components, the values of their public fields and the listeners of their buttons).
-// Art and sound are blank placeholders with a name. The world is seen from above: x to the right,
-// z up the screen.
+// Art and sound are blank placeholders with a name. The ground is the x-z plane; the main camera
+// looks down on it from the +x side, so z runs across the screen.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -55,6 +55,13 @@ public static class Scenes
         Image image = Ui(name, parent).AddComponent<Image>();
         image.sprite = art == null ? null : Art(art);
         return image;
+    }
+
+    static Image Bar(GameObject parent, string name)
+    {
+        Image bar = Picture(parent, name);
+        bar.type = Image.Type.Filled;
+        return bar;
     }
 
     static Button Press(GameObject parent, string name, UnityEngine.Object target, string method, object argument = null)
@@ -113,21 +120,23 @@ public static class Scenes
         prefabs = Make("Prefabs");
         prefabs.SetActive(false);
 
-        // The camera looks down on the farm.
-        GameObject cameraObject = At(Make("Main Camera", null, typeof(AudioSource), typeof(Blur), typeof(Twirl)), 0, 20, 0);
+        // The camera looks down on the farm at 45 degrees from past x 100, where CameraZoom's pan
+        // limits need it: x is then mostly depth, world y moves the view up and down the screen,
+        // and the farm's z runs across it.
+        GameObject cameraObject = At(Make("Main Camera", null, typeof(AudioSource), typeof(Blur), typeof(Twirl)), 110, 110, 0);
         cameraObject.tag = "MainCamera";
-        cameraObject.transform.rotation = Quaternion.Euler(90, 0, 0);
+        cameraObject.transform.rotation = Quaternion.Euler(45, -90, 0);
         cameraObject.GetComponent<Blur>().enabled = false;
-        Add<Camera>(cameraObject, c => c.orthographicSize = 15);
+        Add<Camera>(cameraObject, c => c.orthographicSize = 28);
         Add<CameraZoom>(cameraObject, z =>
         {
-            z.minOrthoSize = 6;
+            z.minOrthoSize = 22;
             z.orthoZoomSpeed = 0.02f;
         });
         DragCamera drag = Add<DragCamera>(cameraObject, d =>
         {
-            d.MIN = new Vector3(-10, 20, -10);
-            d.MAX = new Vector3(10, 20, 10);
+            d.MIN = new Vector3(105, 95, -10);
+            d.MAX = new Vector3(115, 125, 10);
             d.cancelClickTime = 0.3f;
         });
         MoveCamera move = Add<MoveCamera>(cameraObject, m =>
@@ -135,7 +144,9 @@ public static class Scenes
             m.MIN = drag.MIN;
             m.MAX = drag.MAX;
         });
-        Add<MouseOrbit>(Make("Orbit View"));
+        // The orbit view stands at MouseOrbit's height where its angles put it (its x and z come
+        // from them).
+        Add<MouseOrbit>(At(Make("Orbit View", null, typeof(Camera)), 0, 2, 0)).GetComponent<Camera>().orthographic = false;
 
         // The keyboard camera rig follows its target from above.
         GameObject rig = At(Make("Camera Rig"), 0, 30, 0);
@@ -223,7 +234,7 @@ public static class Scenes
         GameObject barFrame = Ui("Interface_bar_regular_silhouette", canvas);
         Ui("Bar", barFrame).GetComponent<RectTransform>().anchorMin = new Vector2(0, 0.9f);
         GameObject topBar = Ui("Top Bar", canvas);
-        Image refill = Picture(topBar, "Hatchery Bar");
+        Image refill = Bar(topBar, "Hatchery Bar");
         GameObject timer = Ui("Hatchery Timer", topBar);
         timer.SetActive(false);
         Text hatcheryTime = Label(timer, "Time");
@@ -246,6 +257,7 @@ public static class Scenes
         GameObject bonus = Ui("Running Chicken Bonus", canvas, typeof(Animator));
         Text bonusText = Label(bonus, "Bonus");
         Add<RunningChickenPopup>(bonus, r => r.runningChickenBonus = bonusText);
+        bonus.GetComponent<Animator>().AddClip("Stop", 0.5f, "DisableGameObject_");
         bonus.SetActive(false);
         GameObject labAlert = Ui("Lab Alert", canvas);
         Label(labAlert, "Text", "New research is waiting in the lab");
@@ -258,13 +270,14 @@ public static class Scenes
         };
         GameObject[] guides = Each(6, i => Label(guideHolder, "Guide " + i, guideTexts[i]).gameObject);
         Array.ForEach(guides, g => g.SetActive(false));
+        guides[2].AddComponent<LabGuide>();
         Add<GuideManager>(Make("Guide Manager"), g => g.guides = guides);
 
         // The popups.
         GameObject housing = Popup("Hen Housing", canvas);
         HousingManager housingManager = Add<HousingManager>(housing, h =>
         {
-            h.bar = Picture(housing, "Bar");
+            h.bar = Bar(housing, "Bar");
             h.maxCapacity = Label(housing, "Max Capacity");
         });
         GameObject lotList = Ui("Lots", housing);
@@ -273,7 +286,7 @@ public static class Scenes
             LotBox box = Add<LotBox>(Ui(i.ToString(), lotList));
             box.houseName = Label(box.gameObject, "Name").gameObject;
             box.bar = Ui("Bar", box.gameObject);
-            Picture(box.bar, "Fill");
+            Bar(box.bar, "Fill");
             box.occupancy = Label(box.gameObject, "Occupancy").gameObject;
             box.houseImage = Picture(box.gameObject, "Image").gameObject;
             box.upgrade = Press(box.gameObject, "Upgrade", box, "UpgradePlanel").gameObject;
@@ -338,7 +351,7 @@ public static class Scenes
             a.silosLevels = Each(3, i =>
             {
                 Image image = Picture(welcome, "Silo " + i);
-                Picture(image.gameObject, "Fill");
+                Bar(image.gameObject, "Fill");
                 return image;
             });
         });
@@ -359,7 +372,7 @@ public static class Scenes
         Prestige prestigePanel = Add<Prestige>(prestige, p =>
         {
             p.prestigeManager = prestigeManager;
-            p.fillBar = Picture(prestige, "Fill");
+            p.fillBar = Bar(prestige, "Fill");
             p.currPrestigeEggs = Label(prestige, "Current");
             p.totalPrestigeEggs = Label(prestige, "Total");
             p.earningBonus = Label(prestige, "Bonus");
@@ -578,7 +591,7 @@ public static class Scenes
         {
             LabUpgrades row = Add<LabUpgrades>(Ui(i.ToString(), panelObject, typeof(CanvasGroup)));
             row.image = Picture(row.gameObject, "Image");
-            row.bar = Picture(row.gameObject, "Bar");
+            row.bar = Bar(row.gameObject, "Bar");
             row.title = Label(row.gameObject, "Title");
             row.titleDetail = Label(row.gameObject, "Detail");
             row.upgradeNumber = Label(row.gameObject, "Level");
@@ -649,7 +662,7 @@ public static class Scenes
         transport.Vehicle = Each(4, i => Vehicle(names[i], null));
         GameObject package = Box("Package Holder", prefabs, 0, 0, 0, 1, typeof(OnClick));
         package.GetComponent<OnClick>().buildingName = "CashBox";
-        Make("Package", package, typeof(Animator), typeof(Package));
+        Make("Package", package, typeof(Animator), typeof(Package)).GetComponent<Animator>().AddClip(null, 1, "AnimationEnd");
         transport.deliveryVehicle = new[] { Vehicle("Cash Van", package), Vehicle("News Van", null) };
         transport.deliveryVehicleHolder = new GameObject[2];
         transport.holdVehicle = new GameObject[4];
@@ -675,7 +688,7 @@ public static class Scenes
         VehicleHolder vehicles = Add<VehicleHolder>(holder, v =>
         {
             v.shippingRate = Label(holder, "Rate");
-            v.bar = Picture(holder, "Bar");
+            v.bar = Bar(holder, "Bar");
             v.fleetSize = 1;
         });
         vehicles.vehicleLot = Each(4, i =>

@@ -80,19 +80,23 @@ public class CameraAdsTests : GameTest
         Play();
         Camera cam = Find<Camera>("Main Camera");
         Run("pinch 600 1000");
-        Assert.True(cam.orthographicSize < 15);
-        Run("click Canvas/Reset Camera", "wait 1");
-        Assert.Equal(15, cam.orthographicSize);
-        Assert.Contains("camera Main Camera (main): position (0, 20, 0) size 15", Run("show"));
+        Assert.Equal(22, cam.orthographicSize);
+        Assert.True(Physics.Raycast(cam.transform.position, cam.transform.forward, out RaycastHit hit, Mathf.Infinity));
+        Run("drag 540 1300 540 600");
+        Assert.True(cam.transform.position.y > 110);
+        Assert.True(Physics.Raycast(cam.transform.position, cam.transform.forward, out hit, Mathf.Infinity));
+        Run("tap Lab");
+        Assert.True(Host.Find("Canvas/Laboratory").activeSelf);
+        Run("click Canvas/Laboratory/Close", "wait 0.5", "click Canvas/Reset Camera", "wait 1");
+        Assert.Contains("camera Main Camera (main): position (110, 110, 0) size 28", Run("show"));
 
         Run("drag 540 960 740 960");
-        Assert.True(cam.transform.position.x < 0);
+        Assert.True(cam.transform.position.z < 0);
         Run("click Canvas/Reset Camera", "wait 1", "mouse 0 540 960 440 960");
-        Assert.True(cam.transform.position.x > 0);
+        Assert.True(cam.transform.position.z > 0);
         Run("mouse 2 540 960 540 1160");
-        Assert.True(cam.transform.position.y < 20);
-        Transform orbit = Host.Find("Orbit View").transform;
-        Assert.True(orbit.position.x < 0);
+        Assert.True(cam.transform.position.y < 110);
+        Assert.Matches(@"camera Orbit View: position \(-\d", Run("show"));
     }
 
     [Fact]

@@ -116,6 +116,7 @@ public class FarmTests : GameTest
         Play("wait 33");
         GameObject package = Host.Find("Package Holder(Clone)");
         Assert.Same(package, Find<TransportManager>("Canvas/Transport Manager").packageHolder[0]);
+        Assert.Equal(Host.Find("Transport Depot/Package Pos 0").transform.position, package.transform.Find("Package").position);
         Run("tap Package Holder(Clone)", "wait 0.5");
         string gift = Run("show");
         Assert.Contains("Canvas/Gift/Gift Type: A ", gift);

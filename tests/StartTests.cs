@@ -20,7 +20,9 @@ public class StartTests : GameTest
 
         host.Quit();
         host = new Host();
-        Assert.Contains("camera Main Camera (main)", Run("wait 1.2", "show"));
+        Run("wait 1", "click Canvas/Bottom Panel/Hen Button");
+        Assert.Equal("1", Game.totalHens);
+        Assert.Contains("camera Main Camera (main)", Run("wait 0.2", "show"));
     }
 
     [Fact]
@@ -55,9 +57,11 @@ public class StartTests : GameTest
         Assert.True(bar.color.g > 0.5f);
 
         Run("hold Canvas/Bottom Panel/Hen Button 5");
-        Assert.Contains("Canvas/Top Bar/Hens: " + Game.totalHens, Run("show"));
+        screen = Run("show");
+        Assert.Contains("Canvas/Top Bar/Hens: " + Game.totalHens, screen);
         Assert.True(int.Parse(Game.totalHens) > 16);
-        Assert.True(bar.fillAmount <= 0.2f && bar.color.r > 0.8f);
+        Assert.Contains("Canvas/Top Bar/Hatchery Bar: fill " + bar.fillAmount.ToString("0.##") + " colour (0.85, 0.01, 0.01, 1)", screen);
+        Assert.True(bar.fillAmount <= 0.2f);
     }
 
     [Fact]
@@ -80,6 +84,7 @@ public class StartTests : GameTest
         Run("wait 10");
         Assert.Equal(0, GameHandler.numberOfActiveHens);
         Assert.Equal(0, Game.runningChickenBonus_);
+        Assert.DoesNotContain("Running Chicken Bonus", Run("show"));
         Assert.Null(Host.Find("Hen(Clone)"));
     }
 
@@ -109,8 +114,12 @@ public class StartTests : GameTest
         Run("hold Canvas/Bottom Panel/Hen Button 1.5", "wait 0.5");
         Assert.Equal(1, PlayerPrefs.GetInt("GuideNumber"));
         Assert.True(Host.Find("Canvas/Guides/Guide 2").activeSelf);
+        Assert.True(Find<UnityStandardAssets.ImageEffects.Blur>("Main Camera").enabled);
+        Assert.True(Host.Find("Popup Blocker").activeSelf);
         Run("wait 8.5");
         Assert.Equal(3, PlayerPrefs.GetInt("GuideNumber"));
+        Assert.False(Find<UnityStandardAssets.ImageEffects.Blur>("Main Camera").enabled);
+        Assert.False(Host.Find("Popup Blocker").activeSelf);
         Run("click " + Notification("chicken"));
         Assert.Null(Host.Find("Canvas/Guides/Guide 3"));
         Run("wait 0.5", "click Canvas/Chicken Guide/OK", "wait 8");
@@ -190,7 +199,9 @@ public class StartTests : GameTest
     {
         Play("tap Newspaper");
         GameObject blocker = Host.Find("Popup Blocker");
-        Assert.True(Find<UnityStandardAssets.ImageEffects.Blur>("Main Camera").enabled);
+        string screen = Run("show");
+        Assert.Contains("camera Main Camera (main): position (110, 110, 0) size 28 blurred", screen);
+        Assert.Contains("Canvas/Gift/Close: button", screen);
         Assert.Equal(GameHandler.gameStates.isPopupEnable, GameHandler.gameState);
         Assert.Null(Host.Find("Newspaper"));
         Run("wait 0.5");

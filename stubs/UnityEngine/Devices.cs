@@ -1,6 +1,6 @@
 // Stand-in for the engine's saved data, input, camera, physics, sound and animation. Input holds
 // what the host sets for the current frame; the camera and physics are plain boxes and rays; sound
-// and animation do nothing.
+// plays nothing, and animation only fires its clips' events.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -247,12 +247,70 @@ namespace UnityEngine
         public static float volume = 1;
     }
 
+    // Plays no picture, but fires the animation events that the scene gives its clips: a clip starts
+    // when the animator is enabled (a clip with no bool) or when SetBool turns its bool on, and when
+    // it ends its event's method is sent to the object. The bools reset when the animator is disabled.
     public class Animator : Behaviour
     {
+        internal class Clip
+        {
+            internal string startBool;
+            internal float length;
+            internal string eventMethod;
+        }
+
         public bool applyRootMotion;
+        internal List<Clip> clips = new List<Clip>();
+        List<string> bools = new List<string>();
+        List<(Clip clip, float left)> playing = new List<(Clip, float)>();
+
+        internal void AddClip(string startBool, float length, string eventMethod) =>
+            clips.Add(new Clip { startBool = startBool, length = length, eventMethod = eventMethod });
 
         public void SetBool(string name, bool value)
         {
+            if (value && !bools.Contains(name))
+            {
+                bools.Add(name);
+                Play(name);
+            }
+            else if (!value)
+            {
+                bools.Remove(name);
+            }
+        }
+
+        void Play(string startBool) => playing.AddRange(clips.Where(c => c.startBool == startBool).Select(c => (c, c.length)));
+
+        void OnEnable() => Play(null);
+
+        void OnDisable()
+        {
+            bools.Clear();
+            playing.Clear();
+        }
+
+        // Called by the engine each frame while the animator is enabled on an active object. An
+        // event's method is called on each script of the object that has it, or started as a
+        // coroutine where it is one.
+        internal void Advance(float deltaTime)
+        {
+            playing = playing.Select(p => (p.clip, p.left - deltaTime)).ToList();
+            foreach (Clip clip in playing.Where(p => p.left <= 0).Select(p => p.clip).ToList())
+            {
+                foreach (MonoBehaviour b in gameObject.components.OfType<MonoBehaviour>().ToList())
+                {
+                    if (Engine.Method(b.GetType(), clip.eventMethod)?.ReturnType == typeof(System.Collections.IEnumerator))
+                    {
+                        b.StartCoroutine(clip.eventMethod);
+                    }
+                    else
+                    {
+                        Engine.Call(b, clip.eventMethod);
+                    }
+                }
+            }
+            playing.RemoveAll(p => p.left <= 0);
         }
     }
 

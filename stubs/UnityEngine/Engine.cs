@@ -314,7 +314,7 @@ namespace UnityEngine
         }
 
         // Start goes to the behaviours not yet started; the other messages to those started.
-        static void Broadcast(string message)
+        internal static void Broadcast(string message)
         {
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
             {
@@ -370,6 +370,10 @@ namespace UnityEngine
                     i.due += Math.Max(i.rate, 1e-3);
                 }
                 Call(i.owner, i.method);
+            }
+            foreach (Animator a in Components<Animator>().Where(a => a.live))
+            {
+                a.Advance(deltaTime);
             }
             Broadcast("LateUpdate");
             Physics.Step(deltaTime);

@@ -193,14 +193,10 @@ namespace UnityEngine
             get => owner.name;
             set => owner.name = value;
         }
-        public string tag => owner.tag;
 
         public bool CompareTag(string t) => owner.CompareTag(t);
         public T GetComponent<T>() => owner.GetComponent<T>();
         public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
-        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
-        public void SendMessage(string method, object value = null) => owner.SendMessage(method, value);
         internal Component Copy() => (Component)MemberwiseClone();
     }
 
@@ -227,8 +223,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled => live;
     }
 
     public class MonoBehaviour : Behaviour
@@ -367,7 +361,6 @@ namespace UnityEngine
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 lossyScale => parent is null ? localScale : new Vector3(parent.lossyScale.x * localScale.x, parent.lossyScale.y * localScale.y, parent.lossyScale.z * localScale.z);
         public Transform root => parent is null ? this : parent.root;
-        public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];
         public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);

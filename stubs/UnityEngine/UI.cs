@@ -7,8 +7,6 @@ using System.Linq;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-
     public delegate void UnityAction<T0>(T0 arg0);
 
     public abstract class UnityEventBase
@@ -52,15 +50,7 @@ namespace UnityEngine.Events
 
     public class UnityEvent : UnityEventBase
     {
-        readonly List<UnityAction> calls = new List<UnityAction>();
-
-        public void AddListener(UnityAction call) => calls.Add(call);
-
-        public void Invoke()
-        {
-            InvokePersistent();
-            calls.ToList().ForEach(c => Guard(() => c()));
-        }
+        public void Invoke() => InvokePersistent();
     }
 
     public class UnityEvent<T0> : UnityEventBase
@@ -91,6 +81,13 @@ namespace UnityEngine.UI
         public float fillAmount = 1;
         public Color color = Color.white;
         public bool raycastTarget = true;
+        public Type type;
+
+        public enum Type
+        {
+            Simple,
+            Filled
+        }
     }
 
     public class Button : Behaviour
