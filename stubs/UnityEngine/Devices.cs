@@ -262,7 +262,7 @@ namespace UnityEngine
         public bool applyRootMotion;
         internal List<Clip> clips = new List<Clip>();
         List<string> bools = new List<string>();
-        List<(Clip clip, float left)> playing = new List<(Clip, float)>();
+        List<(Clip clip, float end)> playing = new List<(Clip, float)>();
 
         internal void AddClip(string startBool, float length, string eventMethod) =>
             clips.Add(new Clip { startBool = startBool, length = length, eventMethod = eventMethod });
@@ -280,7 +280,7 @@ namespace UnityEngine
             }
         }
 
-        void Play(string startBool) => playing.AddRange(clips.Where(c => c.startBool == startBool).Select(c => (c, c.length)));
+        void Play(string startBool) => playing.AddRange(clips.Where(c => c.startBool == startBool).Select(c => (c, Time.time + c.length)));
 
         void OnEnable() => Play(null);
 
@@ -293,10 +293,9 @@ namespace UnityEngine
         // Called by the engine each frame while the animator is enabled on an active object. An
         // event's method is called on each script of the object that has it, or started as a
         // coroutine where it is one.
-        internal void Advance(float deltaTime)
+        internal void Advance()
         {
-            playing = playing.Select(p => (p.clip, p.left - deltaTime)).ToList();
-            foreach (Clip clip in playing.Where(p => p.left <= 0).Select(p => p.clip).ToList())
+            foreach (Clip clip in playing.Where(p => p.end <= Time.time).Select(p => p.clip).ToList())
             {
                 foreach (MonoBehaviour b in gameObject.components.OfType<MonoBehaviour>().ToList())
                 {
@@ -310,7 +309,7 @@ namespace UnityEngine
                     }
                 }
             }
-            playing.RemoveAll(p => p.left <= 0);
+            playing.RemoveAll(p => p.end <= Time.time);
         }
     }
 

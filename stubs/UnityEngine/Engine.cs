@@ -373,7 +373,7 @@ namespace UnityEngine
             }
             foreach (Animator a in Components<Animator>().Where(a => a.live))
             {
-                a.Advance(deltaTime);
+                a.Advance();
             }
             Broadcast("LateUpdate");
             Physics.Step(deltaTime);
