@@ -17,6 +17,9 @@ public class PriceHandlerTests
         Assert.Equal("12340000", PriceHandler.priceMultiplier("12345678", 1));
         Assert.Equal("500000", PriceHandler.priceMultiplier("1000000", 0.5f));
         Assert.Equal("20000", PriceHandler.priceMultiplier("2000001", 0.01f));
+        Assert.Equal("18000", PriceHandler.priceMultiplier("1800001", 0.01f));
+        Assert.Equal("199000", PriceHandler.priceMultiplier("1144843", 0.1747f));
+        Assert.Equal("250", PriceHandler.priceMultiplier("1000000", 0.00025f));
 
         Assert.Equal("600", PriceHandler.StrMultiplier("2", "300"));
         Assert.Equal("6000000", PriceHandler.StrMultiplier("2", "3000000"));

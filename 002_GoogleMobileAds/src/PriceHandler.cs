@@ -79,15 +79,16 @@ public class PriceHandler : MonoBehaviour
             }
             else if(float.Parse(result_) > 0)
             {
-                // A product between 0 and 1 is scaled up by ten until it reaches 1, and j removes
-                // that many zeros. For example, "1000000" * 0.5 gives 5 and j = 1, so "500000".
+                // A product between 0 and 1 is scaled up by ten until it reaches 1, keeps the two
+                // digits after its first, and j removes that many zeros. For example, "1800001" * 0.01
+                // gives 1.80 and j = 2, so "18000".
                 decimal d_ = (decimal)float.Parse(result_);
                 while (d_ < 1)
                 {
                     d_ = d_ * 10;
                     j++;
                 }
-                result_ = ((int)d_).ToString();
+                result_ = ((long)(d_ * 100)).ToString();
                 result_ = result_.PadRight(nums_[0].Length + ((i * 3) - j), '0');
 
 
