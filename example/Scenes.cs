@@ -144,9 +144,9 @@ public static class Scenes
             m.MIN = drag.MIN;
             m.MAX = drag.MAX;
         });
-        // The orbit view stands at MouseOrbit's height where its angles put it (its x and z come
-        // from them).
-        Add<MouseOrbit>(At(Make("Orbit View", null, typeof(Camera)), 0, 2, 0)).GetComponent<Camera>().orthographic = false;
+        // The orbit view stands at MouseOrbit's height and distance from the farm; a mouse drag moves
+        // it over the ground.
+        Add<MouseOrbit>(At(Make("Orbit View", null, typeof(Camera)), 0, 2, -15)).GetComponent<Camera>().orthographic = false;
 
         // The keyboard camera rig follows its target from above.
         GameObject rig = At(Make("Camera Rig"), 0, 30, 0);

@@ -96,7 +96,7 @@ public class CameraAdsTests : GameTest
         Assert.True(cam.transform.position.z > 0);
         Run("mouse 2 540 960 540 1160");
         Assert.True(cam.transform.position.y < 110);
-        Assert.Matches(@"camera Orbit View: position \(-\d", Run("show"));
+        Assert.Matches(@"camera Orbit View: position \(-[\d.]+, 2, -15\)", Run("show"));
     }
 
     [Fact]

@@ -23,9 +23,11 @@ public class FarmTests : GameTest
         Run("click Canvas/Hen Housing/Lots/1/Build");
         string offers = Run("show");
         Assert.Contains("Canvas/House Upgrade/1/Name: Coop 50", offers);
-        Assert.Contains("Canvas/House Upgrade/2/Price: 505", offers);
+        Assert.Contains("Canvas/House Upgrade/2/Price: 500", offers);
+        offers = Run("click Canvas/House Upgrade/Close", "click Canvas/Hen Housing/Lots/1/Build", "show");
+        Assert.Contains("Canvas/House Upgrade/2/Price: 500", offers);
         Run("click Canvas/House Upgrade/2/Buy", "wait 0.5");
-        Assert.InRange(int.Parse(Game.currCash), 99495, 99500);
+        Assert.InRange(int.Parse(Game.currCash), 99500, 99505);
         Assert.Equal(2, PlayerPrefs.GetInt("HouseSlot1"));
         Assert.NotNull(Host.Find("Houses/1/Shed(Clone)"));
         Assert.True(Host.Find("Hen Path 1").activeSelf);
@@ -40,6 +42,7 @@ public class FarmTests : GameTest
         Assert.True(Host.Find("Canvas/House Upgrade/3").activeSelf);
         Run("click Canvas/House Upgrade/Close");
         Assert.True(Host.Find("Canvas/Hen Housing").activeSelf);
+        Assert.Contains("Canvas/House Upgrade/2/Price: 505", Run("click Canvas/Hen Housing/Lots/2/Build", "show"));
 
         Restart();
         Assert.NotNull(Host.Find("Houses/1/Shed(Clone)"));

@@ -39,6 +39,9 @@ public class PriceHandlerTests
         Assert.False(PriceHandler.IsPriceGreater("500", "500"));
         Assert.True(PriceHandler.IsPriceGreater("2345678", "2345600"));
         Assert.False(PriceHandler.IsPriceGreater("2345678", "2345670"));
+        Assert.True(PriceHandler.IsPriceLess("999", "1000"));
+        Assert.True(PriceHandler.IsPriceLess("500", "600"));
+        Assert.False(PriceHandler.IsPriceLess("2345678", "2345600"));
 
         Assert.Equal(0.25f, PriceHandler.GetFillAmmount("100", "25"));
         Assert.Equal(1, PriceHandler.GetFillAmmount("100", "2500"));

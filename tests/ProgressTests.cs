@@ -39,6 +39,8 @@ public class ProgressTests : GameTest
         Assert.NotNull(Host.Find("Transport Depot/Depot Pos/Depot 2(Clone)"));
         Run("click Canvas/Laboratory/Close", "click Canvas/Bottom Panel/Buttons/Lab");
         Assert.True(Host.Find("Canvas/Laboratory").activeSelf);
+        Restart();
+        Assert.NotNull(Host.Find("Transport Depot/Depot Pos/Depot 2(Clone)"));
     }
 
     [Fact]
@@ -78,6 +80,8 @@ public class ProgressTests : GameTest
         Assert.Contains("Canvas/Egg/Unknown Egg: [unknown egg]", egg);
         Assert.DoesNotContain("Title Panel", egg);
         Run("click Canvas/Egg/Close");
+        Assert.DoesNotContain("Undiscovered Panel", Run("click Canvas/Top Bar/Egg Button", "show"));
+        Run("click Canvas/Egg/Close");
 
         for (int i = 0; i < 5; i++)
         {
@@ -88,6 +92,7 @@ public class ProgressTests : GameTest
         Assert.Contains("Canvas/Egg/Value Panel/Value: 5", egg);
         Assert.Contains("Canvas/Egg/Title Panel/Title: Brown Egg", egg);
         Assert.True(Find<Button>("Canvas/Egg/Upgrade").interactable);
+        Assert.Contains("Canvas/Egg/Upgrade/Price: 5000", egg);
         Run("click Canvas/Egg/Upgrade", "wait 0.5");
         Assert.Equal(1, PlayerPrefs.GetInt("Egg Level"));
         Assert.Equal("0", PlayerPrefs.GetString("HensInHouse0"));
@@ -138,6 +143,8 @@ public class ProgressTests : GameTest
         Assert.Equal(1, Game.fillAmountValue);
         Assert.Equal(5, Game.goldEggs);
         Assert.True(Host.Find("Canvas/Top Bar/Hatchery Timer").activeSelf);
+        Run("click Canvas/Bottom Panel/Buttons/Boost", "click Canvas/Boost/Infinite Hatchery", "click Canvas/Boost/Close");
+        Assert.Equal(5, Game.goldEggs);
 
         int cash = int.Parse(Game.currCash);
         Run("click Canvas/Bottom Panel/Buttons/Boost", "click Canvas/Boost/WARP 60", "wait 0.1");
@@ -190,5 +197,12 @@ public class ProgressTests : GameTest
         Assert.Contains("Canvas/Welcome Back/Chickens: 30", welcome);
         Run("click Canvas/Welcome Back/Close");
         Assert.Equal("20", Game.totalHens);
+
+        PlayerPrefs.SetInt("SiloLevel", 2);
+        Run("focus off");
+        PlayerPrefs.SetString("LeavingTime ", System.DateTime.Now.AddMinutes(-90).ToString("O"));
+        Run("focus on");
+        Assert.Equal(1, Find<Image>("Canvas/Welcome Back/Silo 0/Fill").fillAmount);
+        Assert.Equal(0.5f, Find<Image>("Canvas/Welcome Back/Silo 1/Fill").fillAmount, 3);
     }
 }

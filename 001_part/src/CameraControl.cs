@@ -61,16 +61,16 @@ public partial class CameraControl : MonoBehaviour {
 		secondCamera.fieldOfView = Mathf.Clamp(secondCamera.fieldOfView, heightMin, heightMax);
 		heightMainUpdate = mainCamera.orthographicSize;
 		heightSecondUpdate = secondCamera.fieldOfView;
-		// Read before the key mapping so panning follows the current yaw.
-		cameraRotation.y = mainCameraTransform.eulerAngles.y;
+		// Read before the key mapping so panning follows the current yaw, rounded to whole degrees
+		// as a yaw read back can be a hair off the angle set.
+		cameraRotation.y = Mathf.Round(mainCameraTransform.eulerAngles.y);
 		if (Input.GetKeyDown(KeyCode.LeftShift)) {
 			speed = shiftPressed;
 		} else if (Input.GetKeyUp(KeyCode.LeftShift)) {
 			speed = tempShift;
 		}
 		if (followCenter == true) {
-			// eulerAngles.y lies in [0, 360). A yaw between the quarter bands, such as 89.5,
-			// matches no branch and keeps the previous frame's move.
+			// The rounded yaw lies in [0, 360], so it falls in one of the quarter bands.
 			if (cameraRotation.y >= 0 && cameraRotation.y <= 89) {
 				move = new Vector3(-Input.GetAxis("Horizontal"), 0f, -Input.GetAxis("Vertical"));
 			} else {
@@ -101,7 +101,8 @@ public partial class CameraControl : MonoBehaviour {
 		// The camera trails the target by the world position it had in Start.
 		mainCameraTransform.position = targetObjectTransform.position + defaultCameraPosition;
 		updatedCamera.y = mainCameraTransform.eulerAngles.y;
-		// Exact comparisons only match the quarter-step yaws that the bracket keys and Space set.
+		// The yaw read back can be a hair off the quarter step that the bracket keys and Space set,
+		// so 90 and 270 are compared rounded.
 		if (mainCameraTransform.eulerAngles.y == 0 && cameraRotation.y <= 89) {
 			if (Input.GetKeyDown(KeyCode.LeftBracket)) {
 				mainCameraTransform.eulerAngles = new Vector3(0f, 270f, 0f);
@@ -111,7 +112,7 @@ public partial class CameraControl : MonoBehaviour {
 			}
 			return;
 		} else {
-			if (mainCameraTransform.eulerAngles.y == 90 && cameraRotation.y <= 179) {
+			if (Mathf.Round(mainCameraTransform.eulerAngles.y) == 90 && cameraRotation.y <= 179) {
 				if (Input.GetKeyDown(KeyCode.LeftBracket)) {
 					mainCameraTransform.eulerAngles = new Vector3(0f, 0f, 0f);
 				}
@@ -128,7 +129,7 @@ public partial class CameraControl : MonoBehaviour {
 					}
 					return;
 				} else {
-					if (mainCameraTransform.eulerAngles.y == 270 && mainCameraTransform.eulerAngles.y <= 360) {
+					if (Mathf.Round(mainCameraTransform.eulerAngles.y) == 270 && mainCameraTransform.eulerAngles.y <= 360) {
 						if (Input.GetKeyDown(KeyCode.LeftBracket)) {
 							mainCameraTransform.eulerAngles = new Vector3(0f, 180f, 0f);
 						}

@@ -59,12 +59,13 @@ public class AwayRewardManager : MonoBehaviour
         // silosLevels throws.
         int index = gameHandler.totalAwayTime / 60;
         // Fraction of the current silo: 130 / 60 - 2 ≈ 0.17.
-        float tempAmount = (float)gameHandler.totalAwayTime / (float)siloCapacity - index;
+        float tempAmount = (float)gameHandler.totalAwayTime / 60f - index;
         float defaltValue = 1.27f;
 
         silosLevels[index].gameObject.transform.GetChild(0).gameObject.GetComponent<Image>().fillAmount = tempAmount;
 
-        for (int i = 0; i < PlayerPrefs.GetInt("SiloLevel", 0) - 1 - (index - 1); i--)
+        // The silos before the current one are full.
+        for (int i = 0; i < index; i++)
         {
             silosLevels[i].gameObject.transform.GetChild(0).gameObject.GetComponent<Image>().fillAmount = 1f;
         }

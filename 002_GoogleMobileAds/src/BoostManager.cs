@@ -93,8 +93,9 @@ public class BoostManager : MonoBehaviour
     
     public void InfiniteHatcheryButton()
     {
-        // The purchase is allowed only while hatcheryBonusTime is at least 30.
-        if(hatcheryBonusTime >= 30)
+        // The purchase is allowed only while hatcheryBonusTime is at least 30 and no countdown runs
+        // (the bar is hidden during one).
+        if(hatcheryBonusTime >= 30 && hatcheryBar.activeSelf)
         {
             StartCoroutine(InfiniteHatchery());
             gameHandler.goldEggs -= boostCost[0];

@@ -28,8 +28,8 @@ public class DragCamera : MonoBehaviour
         // moment.
         BottonPanelRect = new Rect(BottonPanelBase.GetComponent<RectTransform>().anchorMin.x * Screen.width,
                                  BottonPanelBase.GetComponent<RectTransform>().anchorMin.y * Screen.height, 
-                                 BottonPanelBase.GetComponent<RectTransform>().anchorMax.x * Screen.width,
-                                 BottonPanelBase.GetComponent<RectTransform>().anchorMax.y * Screen.height);
+                                 (BottonPanelBase.GetComponent<RectTransform>().anchorMax.x - BottonPanelBase.GetComponent<RectTransform>().anchorMin.x) * Screen.width,
+                                 (BottonPanelBase.GetComponent<RectTransform>().anchorMax.y - BottonPanelBase.GetComponent<RectTransform>().anchorMin.y) * Screen.height);
     }
     void Start()
     {
@@ -92,9 +92,8 @@ public class DragCamera : MonoBehaviour
                             {
 
                                 Debug.Log("Tap Scuess");
-                                // The ray starts from the first touch in the list. With one finger
-                                // down, that is the touch that ended.
-                                Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.touches[0].position);
+                                // The ray starts from the touch that ended.
+                                Vector3 mousePos = Camera.main.ScreenToWorldPoint(touch.position);
                                 RaycastHit hit;
 
                                 if (Physics.Raycast(mousePos, transform.TransformDirection(Vector3.forward), out hit, Mathf.Infinity))

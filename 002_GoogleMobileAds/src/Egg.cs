@@ -55,6 +55,8 @@ public class Egg : MonoBehaviour
         // eggDetails.Length.
         eggIndex = PlayerPrefs.GetInt("Egg Level", 0);
         currFV.text = PriceHandler.PriceConverter(gameHandler.FarmValue());
+        // Clears the panels that the last browse left on.
+        DisableAll();
         buttonReplacementText.text = "CURRENT EGG";
         buttonReplacementText.gameObject.SetActive(true);
         farmValue.SetActive(false);
@@ -271,9 +273,9 @@ public class Egg : MonoBehaviour
             eggvalueTo_NextEggs.text = fromValue;
             eggImageCurrEggs.sprite = curr_image;
             eggImagToEggs.sprite = image_;
-            discoveredEggText.text = PriceHandler.PriceConverter(discoveredEggValue); 
 
         }
+        discoveredEggText.text = PriceHandler.PriceConverter(discoveredEggValue);
 
     }
 

@@ -129,6 +129,9 @@ public class GameHandler : MonoBehaviour {
         Debug.Log("Focus " + hasFocus);
         if (hasFocus)
         {
+            // The away cash is worked out from earningPerSec, which a focus at launch would find
+            // unset.
+            EarningPerSec();
             InitValuesAtGameStart();
             Debug.Log("OnApplicationFocus ");
             timeTest.text = "Away " + totalAwayTime;

@@ -17,8 +17,11 @@ public class InitHouse : MonoBehaviour {
     private void OnEnable()
     {
         gameHandler = GameObject.Find("Game Handler").GetComponent<GameHandler>();
-        // Adds a new AudioSource on every enable, so re-enabling the object stacks extra sources.
-        audio = this.gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
+        // Adds its AudioSource on the first enable only.
+        if (audio == null)
+        {
+            audio = this.gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
+        }
          
 
     }

@@ -20,8 +20,8 @@ public class MouseOrbit : MonoBehaviour
         isRotationActive = false;
 
         var angles = transform.eulerAngles;
-        x = angles.y;
-        y = angles.x;
+        x = transform.position.x;
+        y = transform.position.z;
 
     }
 
@@ -45,8 +45,7 @@ public class MouseOrbit : MonoBehaviour
                 }
                 isMouseDown = true;
 
-                // Start seeds x and y from the Euler angles. Here they are written to position X
-                // and Z.
+                // Start seeds x and y from position X and Z, where they are written back.
                 y = y + deltaY;
                 x = x + deltaX;
                 transform.position = new Vector3(x, transform.position.y, y);

@@ -25,8 +25,8 @@ public class MoveCamera : MonoBehaviour
         gameObject.GetComponent<AudioSource>().enabled = true;
         BottonPanelRect = new Rect(BottonPanelBase.GetComponent<RectTransform>().anchorMin.x * Screen.width,
                                  BottonPanelBase.GetComponent<RectTransform>().anchorMin.y * Screen.height,
-                                 BottonPanelBase.GetComponent<RectTransform>().anchorMax.x * Screen.width,
-                                 BottonPanelBase.GetComponent<RectTransform>().anchorMax.y * Screen.height);
+                                 (BottonPanelBase.GetComponent<RectTransform>().anchorMax.x - BottonPanelBase.GetComponent<RectTransform>().anchorMin.x) * Screen.width,
+                                 (BottonPanelBase.GetComponent<RectTransform>().anchorMax.y - BottonPanelBase.GetComponent<RectTransform>().anchorMin.y) * Screen.height);
     }
 
     void Update()

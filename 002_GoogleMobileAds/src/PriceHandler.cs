@@ -231,11 +231,11 @@ public class PriceHandler : MonoBehaviour
 
     public static bool IsPriceLess(string firsttvalue, string secondValue)
     {
-        if (firsttvalue.Length > secondValue.Length)
+        if (firsttvalue.Length < secondValue.Length)
         {
             return true;
         }
-        else if (firsttvalue.Length < secondValue.Length)
+        else if (firsttvalue.Length > secondValue.Length)
         {
             return false;
         }
@@ -245,7 +245,7 @@ public class PriceHandler : MonoBehaviour
             i = (secondValue.Length - 1) / 3;
             if (i > 1)
             {
-                if (int.Parse(firsttvalue.Substring(0, 6)) > int.Parse(secondValue.Substring(0, 6)))
+                if (int.Parse(firsttvalue.Substring(0, 6)) < int.Parse(secondValue.Substring(0, 6)))
                 {
                     return true;
                 }
@@ -256,7 +256,7 @@ public class PriceHandler : MonoBehaviour
             }
             else
             {
-                if (int.Parse(firsttvalue) > int.Parse(secondValue))
+                if (int.Parse(firsttvalue) < int.Parse(secondValue))
                 {
                     return true;
                 }

@@ -108,8 +108,12 @@ public class TransportManager : MonoBehaviour {
             int save = PlayerPrefs.GetInt("VehicleSlot" + i,0);
 
             if (save > 0) {
-                // Every owned vehicle spawns at the road start point.
+                // Every owned vehicle spawns at the road start point; as in BuyVehicle, only lot 0
+                // shows at once.
                 holdVehicle[i] = Instantiate(Vehicle[save - 1],posit[0],Quaternion.identity);
+                if (i > 0) {
+                    holdVehicle[i].SetActive(false);
+                }
 
             }
         }
@@ -175,8 +179,8 @@ public class TransportManager : MonoBehaviour {
     }
 
     public void ActiveNewsVehicle() {
-        deliveryVehicleHolder[0].transform.position = posit[0];
-        deliveryVehicleHolder[0].SetActive(true);
+        deliveryVehicleHolder[1].transform.position = posit[0];
+        deliveryVehicleHolder[1].SetActive(true);
     }
 
     /// <summary>
@@ -243,11 +247,12 @@ public class TransportManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Spawns the depot model for upgradeLevel at the holder's local origin, then advances
-    /// upgradeLevel.
+    /// Replaces the depot model with the one for the saved level, at the holder's local origin, then
+    /// advances upgradeLevel.
     /// </summary>
     private void InitTransportDepot() {
-        transportDepotHolder = Instantiate(transportDepot[upgradeLevel]);
+        Destroy(transportDepotHolder);
+        transportDepotHolder = Instantiate(transportDepot[PlayerPrefs.GetInt("TransportDepotLevel", 0)]);
         transportDepotHolder.transform.parent = transportDepotPos.transform;
         transportDepotHolder.transform.localPosition = new Vector3(0,0);
         

@@ -35,10 +35,6 @@ public class UpgradeHouse : MonoBehaviour
         // Overwritten below by the converted price.
         housePrice.text = price;
 
-        // The price rises by 1 percent every time the panel is enabled, even without a purchase,
-        // e.g. 1000 becomes 1010.
-        price = PriceHandler.priceMultiplier(price, 1.01f);
-
         housePrice.text = PriceHandler.PriceConverter( price);
         // The button is enabled only when current cash exceeds the price.
         upgradeButton.interactable = PriceHandler.IsPriceGreater(gameHandler.currCash, price);
@@ -63,6 +59,8 @@ public class UpgradeHouse : MonoBehaviour
         // lot was clicked.
         gameHandler.CreateHouse(int.Parse(this.gameObject.name) -1, gameHandler.currActiveLot);
         gameHandler.currCash = PriceHandler.SubtractNumbers(gameHandler.currCash, price);
+        // The price rises by 1 percent with each purchase, e.g. 1000 becomes 1010.
+        price = PriceHandler.priceMultiplier(price, 1.01f);
         gameHandler.PopUpManager(gameHandler.upgradeHouse, false);
         gameHandler.henHousing.SetActive(true);
     }

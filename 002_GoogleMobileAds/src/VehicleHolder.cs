@@ -26,7 +26,9 @@ public class VehicleHolder : MonoBehaviour {
 
         gameHandler.PopUpManager(this.gameObject,true);
 
-        // Updates the bar once per second from the current total capacity.
+        // Updates the bar once per second from the current total capacity; an earlier opening's
+        // repeat is cancelled first.
+        CancelInvoke("BarManager");
         InvokeRepeating("BarManager",0f,1f);
 
         InitSolots();
