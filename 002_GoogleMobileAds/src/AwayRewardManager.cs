@@ -52,9 +52,6 @@ public class AwayRewardManager : MonoBehaviour
 
     void ManageSiloLevels()
     {
-        // Capacity grows with silo level: level 0 with the default 60 gives 60, and level 2 gives
-        // 180.
-        int siloCapacity = (PlayerPrefs.GetInt("SiloLevel", 0) + 1) * PlayerPrefs.GetInt("SiloCapacity", 60); ;
         // Integer division picks the silo being filled: 130 gives index 2. An index past
         // silosLevels throws.
         int index = gameHandler.totalAwayTime / 60;

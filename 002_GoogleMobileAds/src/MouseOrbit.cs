@@ -19,7 +19,6 @@ public class MouseOrbit : MonoBehaviour
         isMouseDown = false;
         isRotationActive = false;
 
-        var angles = transform.eulerAngles;
         x = transform.position.x;
         y = transform.position.z;
 
