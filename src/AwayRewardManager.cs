@@ -56,10 +56,10 @@ public class AwayRewardManager : MonoBehaviour
         // silosLevels throws.
         int index = gameHandler.totalAwayTime / 60;
         // Fraction of the current silo: 130 / 60 - 2 ≈ 0.17.
-        float tempAmount = (float)gameHandler.totalAwayTime / 60f - index;
+        float currentFill = (float)gameHandler.totalAwayTime / 60f - index;
         float defaltValue = 1.27f;
 
-        silosLevels[index].gameObject.transform.GetChild(0).gameObject.GetComponent<Image>().fillAmount = tempAmount;
+        silosLevels[index].gameObject.transform.GetChild(0).gameObject.GetComponent<Image>().fillAmount = currentFill;
 
         // The silos before the current one are full.
         for (int i = 0; i < index; i++)

@@ -138,17 +138,17 @@ public class BottomPanel : MonoBehaviour
             if (gameHandler.fillAmountValue > 0)
             {
                 timer = 0;
-                int isAvailable = AvailableHensLot();
+                int availableLot = AvailableHensLot();
                 // Every house is full or missing, but timer was already reset above.
-                if (isAvailable == -1)
+                if (availableLot == -1)
                 {
                     return;
                 }
                 audio_.PlayOneShot(singleChicken);
-                gameHandler.waypointManager[isAvailable].GetComponent<DroneSpawner>().CreateHens();
+                gameHandler.waypointManager[availableLot].GetComponent<DroneSpawner>().CreateHens();
                 gameHandler.ReFillManager();
                 // Hen counts are strings, so they are added through PriceHandler.
-                gameHandler.numberOfHens[isAvailable] = PriceHandler.AddNumbers(gameHandler.numberOfHens[isAvailable], "1");
+                gameHandler.numberOfHens[availableLot] = PriceHandler.AddNumbers(gameHandler.numberOfHens[availableLot], "1");
                 gameHandler.totalHens = PriceHandler.AddNumbers(gameHandler.totalHens, "1");
             }
             else

@@ -239,9 +239,9 @@ public class Egg : MonoBehaviour
     }
     /// <summary>
     /// A null image_ marks an undiscovered egg; an empty eggvalue switches to the comparison
-    /// layout. The toValue and fromValue strings are written unformatted, unlike the prices.
+    /// layout. The fromValue and toValue strings are written unformatted, unlike the prices.
     /// </summary>
-    void EggPopupUpdate(Sprite image_,Sprite curr_image, string title, string eggvalue, string discription, string toValue, string fromValue, string undiscoveredEggvalue,string discoveredEggValue)
+    void EggPopupUpdate(Sprite image_,Sprite curr_image, string title, string eggvalue, string discription, string fromValue, string toValue, string undiscoveredEggvalue,string discoveredEggValue)
     {
         if (image_ == null)
         {
@@ -269,8 +269,8 @@ public class Egg : MonoBehaviour
         else
         {
             eggvalueFrom_NextEggs.transform.parent.gameObject.SetActive(true);
-            eggvalueFrom_NextEggs.text = toValue;
-            eggvalueTo_NextEggs.text = fromValue;
+            eggvalueFrom_NextEggs.text = fromValue;
+            eggvalueTo_NextEggs.text = toValue;
             eggImageCurrEggs.sprite = curr_image;
             eggImagToEggs.sprite = image_;
 

@@ -873,10 +873,10 @@ public class GameHandler : MonoBehaviour {
 
     public void CasheAds()
     {
-        var X = GameObject.FindGameObjectWithTag("admob");
-        if(X != null)
+        var admob_ = GameObject.FindGameObjectWithTag("admob");
+        if(admob_ != null)
         {
-            X.SendMessage("CacheInterstitialNew");
+            admob_.SendMessage("CacheInterstitialNew");
         }
 
     }

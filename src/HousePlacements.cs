@@ -30,7 +30,7 @@ public class HousePlacements : MonoBehaviour
 
     void Start()
     {
-        gameHandler = GameObject.Find("Game Handler").GetComponent<GameHandler>(); ;
+        gameHandler = GameObject.Find("Game Handler").GetComponent<GameHandler>();
         // Polls every two seconds instead of every frame; the first check waits two seconds so
         // Start of GameHandler has run.
         InvokeRepeating("CreateAlert", 2f, 2f);
@@ -82,16 +82,16 @@ public class HousePlacements : MonoBehaviour
     {
         for (int i = 0; i < dependentPosition.Length; i++)
         {
-            float temp_ = 0f;
+            float childPlacing = 0f;
             
             if (ChildHouse != null)
-                temp_ = ChildHouse.placing;
+                childPlacing = ChildHouse.placing;
 
             if (!selfAllign)
             {
                 // The dependent slot is shifted by this slot's child placing plus how far this
                 // slot has already moved from its start.
-                dependentPosition[i].ReSetPlacement(temp_ + (initialPos - transform.position.z));
+                dependentPosition[i].ReSetPlacement(childPlacing + (initialPos - transform.position.z));
             }
             else if (dependentPosition[i].ChildHouse != null)
             {
@@ -106,12 +106,12 @@ public class HousePlacements : MonoBehaviour
 
     public void ReSetPlacement(float pos)
     {
-        float temp = 0f;
+        float childPlacing = 0f;
         if (ChildHouse != null)
-            temp = ChildHouse.placing;
+            childPlacing = ChildHouse.placing;
         // Example: initialPos 10, pos 2, child placing 1, allign 0.5 gives z = 10 + 3 * 0.5 =
         // 11.5.
-        float pos_ = initialPos + ((pos + temp)* allign);
+        float pos_ = initialPos + ((pos + childPlacing)* allign);
 
         this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, pos_);
 

@@ -74,16 +74,16 @@ public class HousingManager : MonoBehaviour
 
     string InitVales()
     {
-        int valueX = 0;
+        int totalCapacity = 0;
         for (int i = 0; i < gameHandler.houseCapacity.Length; i++)
         {
-            int temp = PlayerPrefs.GetInt("HouseSlot" + i.ToString(), 0);
-            if (temp > 0)
+            int houseSlot = PlayerPrefs.GetInt("HouseSlot" + i.ToString(), 0);
+            if (houseSlot > 0)
             {
-                valueX += int.Parse(gameHandler.houseCapacity[temp - 1]);
+                totalCapacity += int.Parse(gameHandler.houseCapacity[houseSlot - 1]);
             }
         }
-        return valueX.ToString();
+        return totalCapacity.ToString();
     }
 
    

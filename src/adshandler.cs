@@ -104,9 +104,9 @@ public class adshandler : MonoBehaviour
         textBox += cbscript.check_results();
         textBox += ("\nHasCachedVideoAds:") + cbscript.HasCachedVideoAds();
     }
-    void Debugonscreen(string temp)
+    void Debugonscreen(string text)
     {
-        textBox += (temp);
+        textBox += (text);
     }
     public void ShowVideoAdsAchievement_Unawarded()
     {
