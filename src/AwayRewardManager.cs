@@ -56,8 +56,7 @@ public class AwayRewardManager : MonoBehaviour
         // silosLevels throws.
         int index = gameHandler.totalAwayTime / 60;
         // Fraction of the current silo: 130 / 60 - 2 ≈ 0.17.
-        float currentFill = (float)gameHandler.totalAwayTime / 60f - index;
-        float defaltValue = 1.27f;
+        float currentFill = gameHandler.totalAwayTime / 60f - index;
 
         silosLevels[index].gameObject.transform.GetChild(0).gameObject.GetComponent<Image>().fillAmount = currentFill;
 

@@ -142,7 +142,6 @@ public class BoostManager : MonoBehaviour
 
     public void WARP_Time(int _time)
     {
-        float boostTimeTemp = 0;
         if(_time == 60)
         {
             gameHandler.goldEggs -= boostCost[2];
@@ -239,7 +238,6 @@ public class BoostManager : MonoBehaviour
 
     public void ShowVideoAds()
     {
-        //AdMob
         //AdMob
         GameObject admob_ = GameObject.FindGameObjectWithTag("admob");
         if (admob_ != null)

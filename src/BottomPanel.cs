@@ -172,9 +172,7 @@ public class BottomPanel : MonoBehaviour
         {
             if (gameHandler.house[i] != null)
             {
-                bool val = PriceHandler.IsPriceGreater(gameHandler.ReturnCapacity(i, "house"), gameHandler.numberOfHens[i]);
-
-                if (val)
+                if (PriceHandler.IsPriceGreater(gameHandler.ReturnCapacity(i, "house"), gameHandler.numberOfHens[i]))
                 {
                     return i;
                 }

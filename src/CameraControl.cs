@@ -27,9 +27,8 @@ public partial class CameraControl : MonoBehaviour {
 		targetObjectTransformVector = targetObjectTransform.position;
 		defaultCameraPosition = mainCameraTransform.position;
 		defaultCameraRotation = mainCameraTransform.eulerAngles;
-		float savedRot = defaultCameraRotation.y;
 		Vector3 rot = mainCameraTransform.eulerAngles;
-		rot.y = savedRot;
+		rot.y = defaultCameraRotation.y;
 		mainCameraTransform.eulerAngles = rot;
 		// Remembers the base speed so releasing Shift can restore it after Shift raised it to
 		// shiftPressed.

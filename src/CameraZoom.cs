@@ -108,8 +108,7 @@ public class CameraZoom : MonoBehaviour
                         movement = true;
                         // The raw pixel delta is subtracted, so the view follows the finger
                         // without scaling by zoom.
-                        Vector3 deltaxy = gameObject.transform.position - new Vector3(touch.deltaPosition.x, touch.deltaPosition.y);
-                        gameObject.transform.position = deltaxy;
+                        gameObject.transform.position -= new Vector3(touch.deltaPosition.x, touch.deltaPosition.y);
                     }
                     break;
                 case TouchPhase.Ended:

@@ -184,7 +184,7 @@ public class GameHandler : MonoBehaviour {
        }
        InitMainBuilding(out labHolder, labLevels[PlayerPrefs.GetInt("LabLevel", 0)], labPos.transform);
 
-       // Four lots; TotalCapacityHens, RestValues and InitHouse all assume this count.
+       // Four lots; TotalCapacityHens, RestValues and InitHouse all count to this.
        totalHouseSlots = 4;
        currActiveLot = 0;
        InitNumberOfHens();
@@ -332,7 +332,7 @@ public class GameHandler : MonoBehaviour {
         totalHens = "0";
         for (int i = 0; i < numberOfHens.Length; i++)
         {
-            totalHens = PriceHandler.AddNumbers(totalHens.ToString(), numberOfHens[i].ToString());
+            totalHens = PriceHandler.AddNumbers(totalHens, numberOfHens[i]);
         }
     }
 
@@ -351,7 +351,7 @@ public class GameHandler : MonoBehaviour {
     public string TotalCapacityHens() // usefull
     {
         var totalCapacity = "0";
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < totalHouseSlots; i++)
         {
             if (lotBox[i].GetComponent<LotBox>().houseLevel > -1)
             {
@@ -366,9 +366,6 @@ public class GameHandler : MonoBehaviour {
         // Hens times (2 + EggLayingRate%), e.g. 100 hens with 50% gives 250 per minute.
         layingRate_PreMint = PriceHandler.priceMultiplier(TotalCapacityHens(), 
             (2+(PlayerPrefs.GetFloat("EggLayingRate", 0) / 100)));
-       
-        // This per-second value is computed but never returned.
-        string getLayingRate = PriceHandler.priceDivider(layingRate_PreMint, "60");
         return layingRate_PreMint;
     }
     public void EarningPerSec()  // usefull
@@ -500,7 +497,6 @@ public class GameHandler : MonoBehaviour {
     public void TotalAwayTimeChickens()
     {
         var val1 = "0";
-        var val2 = awaytimeChickens;
         totalAwayTimeChickens = "0";
         for (int i = 0; i < lotBox.Length; i++)
         {
@@ -512,7 +508,7 @@ public class GameHandler : MonoBehaviour {
                     val1 = PriceHandler.SubtractNumbers(ReturnCapacity(i, "house"), numberOfHens[i]);
                     if (PriceHandler.IsPriceGreater(val1, awaytimeChickens))
                     {
-                        awayTimeChickenHolder[i] = PriceHandler.AddNumbers(awayTimeChickenHolder[i], (val2));
+                        awayTimeChickenHolder[i] = PriceHandler.AddNumbers(awayTimeChickenHolder[i], awaytimeChickens);
 
                     }
                     else
@@ -794,10 +790,10 @@ public class GameHandler : MonoBehaviour {
     #endregion
     public void RestValues()
     {
-        // The loop runs to 11 for vehicle slots; only the first 4 indices are house lots.
+        // The loop runs to 11 for vehicle slots; only the first totalHouseSlots are house lots.
         for (int i = 0; i < 11; i++)
         {
-            if (i < 4)
+            if (i < totalHouseSlots)
             {
                
                 PlayerPrefs.SetInt("HouseSlot" + i.ToString(), 0);

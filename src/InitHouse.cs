@@ -20,7 +20,7 @@ public class InitHouse : MonoBehaviour {
         // Adds its AudioSource on the first enable only.
         if (audio == null)
         {
-            audio = this.gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
+            audio = this.gameObject.AddComponent<AudioSource>();
         }
          
 

@@ -215,7 +215,7 @@ public class LabUpgrades : MonoBehaviour
     {
 
         // Press and release are tracked separately so holding the button can repeat purchases.
-        EventTrigger trigger = UpgradeButton.gameObject.AddComponent(typeof(EventTrigger)) as EventTrigger;
+        EventTrigger trigger = UpgradeButton.gameObject.AddComponent<EventTrigger>();
 
         EventTrigger.Entry downEntry = new EventTrigger.Entry();
         downEntry.eventID = EventTriggerType.PointerDown;

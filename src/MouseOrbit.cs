@@ -32,8 +32,8 @@ public class MouseOrbit : MonoBehaviour
 
             if (Input.GetMouseButton(0))
             {
-                deltaX = Input.GetAxis("Mouse X") * xSpeed * 1f;
-                deltaY = Input.GetAxis("Mouse Y") * ySpeed * 1f;
+                deltaX = Input.GetAxis("Mouse X") * xSpeed;
+                deltaY = Input.GetAxis("Mouse Y") * ySpeed;
 
                 // The first held frame discards the mouse delta, so pressing the button causes no
                 // jump.

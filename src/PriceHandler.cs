@@ -43,8 +43,7 @@ public class PriceHandler : MonoBehaviour
 
         if (t > 1)
         {
-            string totalcash = price.Substring(0, 1 + (price.Length - 1) % 3) + "." + price.Substring(1 + (price.Length - 1) % 3, 2) + PriceHandler.unitsNames[t];
-            return totalcash;
+            return price.Substring(0, 1 + (price.Length - 1) % 3) + "." + price.Substring(1 + (price.Length - 1) % 3, 2) + unitsNames[t];
         }
 
         return price;            
@@ -283,7 +282,7 @@ public class PriceHandler : MonoBehaviour
         }
         else if (firsttvalue.Length - secondValue.Length >= 7)
         {
-            return result_ = firsttvalue;
+            return firsttvalue;
         }
         else
         {
@@ -324,7 +323,7 @@ public class PriceHandler : MonoBehaviour
             {
                 if (firsttvalue.Length - secondValue.Length >= 7)
                 {
-                    return result_ = 0;
+                    return 0;
                 }
                 else
                 {                    
